@@ -1,0 +1,10 @@
+/// <summary>
+/// NONE comes first because a new donut is plain.
+/// </summary>
+public enum DONUT_ICING
+{
+    NONE,
+    PINK,
+    GREEN,
+    BLUE
+}
