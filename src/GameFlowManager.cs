@@ -113,8 +113,8 @@ public class GameFlowManager : MonoBehaviour
         for(int i = 0; i < currentLevel.nbShotForStars.Count; i++)
         {
             // A star hides once shots exceed its threshold, e.g. thresholds 3,5,8 and shot 4 hide
-            // the first star.
-            if(currentMove > currentLevel.nbShotForStars[i] && starsHolder[i].activeSelf)
+            // the first star; a hidden star stays hidden, since its text can't be reached.
+            if(currentMove > currentLevel.nbShotForStars[i])
             {
                 starsHolder[i].SetActive(false);
             }
