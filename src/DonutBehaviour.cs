@@ -206,7 +206,7 @@ public class DonutBehaviour : MonoBehaviour
     public DONUT_MISC GetMiscType() { return miscType; }
 
     /// <summary>
-    /// Impulse of factor times velocity: with mass 1, factor 0.5 turns speed 4 into 6.
+    /// Multiplies the velocity by factor: 0.5 turns speed 4 into 2, 1.5 turns it into 6.
     /// </summary>
     public void MultiplyVelocity(float factor)
     {
@@ -215,12 +215,12 @@ public class DonutBehaviour : MonoBehaviour
         if(!rb)
         {
             TryGetComponent<Rigidbody>(out rb);
-            rb.AddForce(factor * rb.velocity, ForceMode.Impulse);
+            rb.velocity *= factor;
             rb = null;
             return;
         }
 
-        rb.AddForce(factor * rb.velocity, ForceMode.Impulse);
+        rb.velocity *= factor;
     }
 
     public void Slow(float factor)

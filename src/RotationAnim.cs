@@ -8,10 +8,15 @@ public class RotationAnim : MonoBehaviour
 
     private Vector3 startRotation;
 
+    private void Start()
+    {
+        startRotation = transform.rotation.eulerAngles;
+    }
+
     private void Update()
     {
-        // startRotation is never assigned, so it stays zero and the object swings between
-        // -rotationForce and +rotationForce degrees around zero.
+        // The object swings between -rotationForce and +rotationForce degrees around the rotation
+        // it had when the animation began.
         transform.rotation = Quaternion.Euler(startRotation + new Vector3(0, 0, Mathf.Sin(Time.time * rotationSpeed) * rotationForce));
     }
 }

@@ -33,9 +33,8 @@ public class ScaleAnim: MonoBehaviour
         while (currentTime < scaleDuration)
         {
             currentTime += Time.deltaTime;
-            // animationStartOffset is added to both ends; with scaler (0,1) and offset 0.2 this
-            // goes from 0.2 to 1.2 before snapping to 1 at the end.
-            float scaleFactor = Mathf.Lerp(scaler.x + animationStartOffset, scaler.y + animationStartOffset, currentTime / scaleDuration);
+            // Grows from scaler.x to scaler.y; animationStartOffset is only the delay before it.
+            float scaleFactor = Mathf.Lerp(scaler.x, scaler.y, currentTime / scaleDuration);
             transform.localScale = new Vector3(scaleFactor, scaleFactor, scaleFactor);
             yield return new Unity.VisualScripting.WaitForNextFrameUnit();
         }

@@ -27,9 +27,8 @@ public class Translate : MonoBehaviour
 
     IEnumerator StartAnim()
     {
-        // Adding startingPos to the current position places the object away from rest until the
-        // wait ends, then the loop jumps to startingPos + startingOffset.
-        transform.localPosition = transform.localPosition + startingPos;
+        // The object waits at its offset position until the delay ends, then slides to rest.
+        transform.localPosition = startingPos + startingOffset;
         float currentTime = 0;
         yield return new WaitForSeconds(animationStartOffset);
         while (currentTime < translationDuration)
