@@ -1,5 +1,6 @@
 // Stand-in for Unity: scenes and plain physics. Nothing detects collisions; the example hands
 // contacts in with SendMessage.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.SceneManagement;
 
@@ -101,7 +102,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         static Scene active;
-        static int count;
+        static readonly List<Scene> scenes = new List<Scene>();
 
         public static Scene GetActiveScene()
         {
@@ -109,7 +110,14 @@ namespace UnityEngine.SceneManagement
             return active;
         }
 
-        public static Scene CreateScene(string sceneName, CreateSceneParameters parameters) => new Scene { handle = ++count, name = sceneName };
+        public static Scene CreateScene(string sceneName, CreateSceneParameters parameters)
+        {
+            scenes.Add(new Scene { handle = scenes.Count + 1, name = sceneName });
+            return scenes[^1];
+        }
+
+        // The newest scene of that name.
+        public static Scene GetSceneByName(string sceneName) => scenes.LastOrDefault(s => s.name == sceneName);
         public static void MoveGameObjectToScene(GameObject go, Scene scene) => go.ownScene = scene;
     }
 }
