@@ -39,11 +39,11 @@ public static class Commands
         else if (verb == "drag" && numbers.Length == 4 && !numbers.Any(float.IsNaN))
         {
             Vector2 from = new Vector2(numbers[0], numbers[1]), to = new Vector2(numbers[2], numbers[3]);
-            Host.SetTouch(from, TouchPhase.Began);
+            Host.SetPointer(from, TouchPhase.Began);
             for (int i = 1; i <= 4; i++)
             {
                 Host.Step();
-                Host.SetTouch(from + (to - from) * (i / 4f), i < 4 ? TouchPhase.Moved : TouchPhase.Ended);
+                Host.SetPointer(from + (to - from) * (i / 4f), i < 4 ? TouchPhase.Moved : TouchPhase.Ended);
             }
         }
         else if (verb == "hit" && target && donut) Hit(target, donut);

@@ -223,6 +223,7 @@ public class JobTests : Play
         Run("tap Back", "tap Back", "tap Credits");
         Assert.Contains(Sprite("Random Donut"), new[] { "pink donut art", "green donut art", "blue donut art" });
         Assert.InRange(Find("Random Donut").transform.localScale.x, 0.8f, 1.2f);
+        Assert.NotEqual(1f, Find("Random Donut").transform.localScale.x);
     }
 
     [Fact]
@@ -245,7 +246,13 @@ public class DebugTests : Play
     {
         Assert.Equal("Game Screen", Screen);
         Assert.True(Shown("Level 1 Logic(Clone)"));
-        Run(PinkShot, Shoot, new[] { "wait 2" });
+        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
+        {
+            Host.SetPointer(new Vector2(500, phase == TouchPhase.Began ? 500 : 300), phase, false);
+            Host.Step();
+        }
+        Assert.True(Donut.velocity.y > 0);
+        Run(new[] { "hit Pink Icing", "wait 3" }, Shoot, new[] { "wait 2" });
         Assert.Equal("Level 1", Text("Win Title"));
         Assert.Contains("♪ star pickup", Run("drag 10 10 10 10", "wait 2"));
     }

@@ -93,7 +93,7 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    // The state of the current frame, set through Host.SetTouch.
+    // The state of the current frame, set through Host.SetPointer.
     public static class Input
     {
         internal static Touch touch;
