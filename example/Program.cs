@@ -61,7 +61,7 @@ public static class Commands
             foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects()) Look(root, 0);
         }
         else if ((verb == "hit" || verb == "leave") && target && !donut) Console.WriteLine("no donut is in play");
-        else if (verb is "tap" or "set" or "hit" or "leave" && words.Length > 1) Console.WriteLine($"\"{name}\" is not shown here");
+        else if (verb is "tap" or "set" or "hit" or "leave" && words.Length > 1 && !target) Console.WriteLine($"\"{name}\" is not shown here");
         else Console.WriteLine("not a command: " + line);
         Host.Step();
     }
