@@ -8,7 +8,6 @@ using Xunit;
 /// <summary>One test a job of shared/jobs.md, played from the start screen.</summary>
 public class JobTests : Play
 {
-    static string Counts => string.Join(", ", Find("Summary").GetComponentsInChildren<SummarySet>().Select(s => s.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text));
     static GameObject[] PredictionCopies => SceneManager.GetSceneByName("Prediction").GetRootGameObjects();
 
     [Fact]
@@ -57,9 +56,7 @@ public class JobTests : Play
     {
         Run("tap Start", "tap Play", "tap Levels");
         Assert.Equal(new[] { "Level 1", "Level 2", "Level 3", "More to come" }, Enumerable.Range(1, 4).Select(i => Find("Cell " + i).GetComponentInChildren<TextMeshProUGUI>().text));
-        Assert.True(Find("Cell 1").transform.Cast<Transform>().Single(t => t.name == "Available").gameObject.activeSelf);
-        Assert.True(Find("Cell 2").transform.Cast<Transform>().Single(t => t.name == "Locked").gameObject.activeSelf);
-        Assert.True(Find("Cell 4").transform.Cast<Transform>().Single(t => t.name == "Blank").gameObject.activeSelf);
+        Assert.True(CellShows(1, "Available") && CellShows(2, "Locked") && CellShows(4, "Blank"));
     }
 
     [Fact]

@@ -40,6 +40,8 @@ public abstract class Play
     protected static bool Shown(string name) => Find(name) != null;
     protected static string Text(string name) => Find(name).GetComponent<TextMeshProUGUI>().text;
     protected static string Sprite(string name) => Find(name).GetComponent<Image>().sprite.name;
+    protected static string Counts => string.Join(", ", Find("Summary").GetComponentsInChildren<SummarySet>().Select(s => s.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text));
+    protected static bool CellShows(int cell, string image) => Find("Cell " + cell).transform.Cast<Transform>().Single(t => t.name == image).gameObject.activeSelf;
     protected static Rigidbody Donut => Find("Donut(Clone)").GetComponent<Rigidbody>();
     protected static string Screen => string.Join(", ", Find("State Machine").GetComponentsInChildren<Process>().Select(p => p.name));
 

@@ -6,9 +6,6 @@ using Xunit;
 /// <summary>The rules and branches that the jobs rest on.</summary>
 public class RuleTests : Play
 {
-    static string Counts => string.Join(", ", Find("Summary").GetComponentsInChildren<SummarySet>().Select(s => s.transform.GetChild(1).GetComponent<TextMeshProUGUI>().text));
-    static bool CellShows(int cell, string image) => Find("Cell " + cell).transform.Cast<Transform>().Single(t => t.name == image).gameObject.activeSelf;
-
     [Fact]
     public void A_win_on_the_last_threshold_rates_one_star()
     {
