@@ -244,9 +244,11 @@ public static class GameScene
         return Add<T>(go, "state", state);
     }
 
-    static GameObject Button(GameObject parent, string name, params Action[] calls)
+    static GameObject Button(GameObject parent, string name, params Action[] calls) => Click(Obj(name, parent), calls);
+
+    // Every button also plays the click sound first.
+    static GameObject Click(GameObject go, params Action[] calls)
     {
-        GameObject go = Obj(name, parent);
         Button button = go.AddComponent<Button>();
         button.onClick.AddListener(sfx.OnButtonClickSfx);
         foreach (Action call in calls) button.onClick.AddListener(call);
@@ -268,8 +270,7 @@ public static class GameScene
         Cells cellScript = Add<Cells>(cell, "stars", stars, "levelText", Text(cell, "Text", ""), "victoryImage", Hidden(Img(cell, "Won", "victory")),
             "availableImage", Hidden(Img(cell, "Available", "available")), "lockedImage", Hidden(Img(cell, "Locked", "padlock")),
             "blankImage", Hidden(Img(cell, "Blank", "blank")));
-        cell.AddComponent<Button>().onClick.AddListener(sfx.OnButtonClickSfx);
-        cell.GetComponent<Button>().onClick.AddListener(cellScript.OnClickLoadLvl);
+        Click(cell, cellScript.OnClickLoadLvl);
     }
 
     static T Hidden<T>(T component) where T : Component
