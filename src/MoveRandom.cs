@@ -22,16 +22,16 @@ public class MoveRandom : MonoBehaviour
     {
         transform.position += (Vector3)(moveDirection * moveSpeed * Time.deltaTime);
        
-        // Reflecting when past the bound can flip again next frame if the object has not come back
-        // inside yet, which leaves it jittering at the edge.
+        // Past the bound the direction turns back toward the centre, so an object that has not
+        // come back inside yet keeps heading in instead of flipping outward again.
         if(Mathf.Abs(transform.localPosition.x) >= distanceToCenter.x)
         {
-            moveDirection.x *= -1;
+            moveDirection.x = -Mathf.Sign(transform.localPosition.x) * Mathf.Abs(moveDirection.x);
         }
 
         if (Mathf.Abs(transform.localPosition.y) >= distanceToCenter.y)
         {
-            moveDirection.y *= -1;
+            moveDirection.y = -Mathf.Sign(transform.localPosition.y) * Mathf.Abs(moveDirection.y);
         }
     }
 }
