@@ -94,6 +94,8 @@ public class GameFlowManager : MonoBehaviour
 
                 //POPUP
                 losePopUp.TriggerLoseScreen(currentLevel);
+                Destroy(player.gameObject);
+                return;
             }
 
             Destroy(player.gameObject);

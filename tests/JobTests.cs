@@ -167,6 +167,7 @@ public class JobTests : Play
         Assert.Contains("♪ defeat", lost);
         Assert.DoesNotContain("Exception", lost);
         Assert.Equal("Retry in under 4 shot", Text("Lose Title"));
+        Assert.True(Shown("Goal Star 3"));
         Assert.Contains(Sprite("Lose Icon"), new[] { "crumbs icon", "burnt donut icon" });
         Assert.Equal(0, Find("Logic Holder").transform.childCount);
         Run("tap Retry");
