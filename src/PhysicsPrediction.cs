@@ -74,11 +74,10 @@ public class PhysicsPrediction : MonoBehaviour
     /// </summary>
     public void copyAllObstacles()
     {
-        foreach(Transform t in wallHolder.GetComponentsInChildren<Transform>())
+        foreach(Transform t in wallHolder.transform)
         {
-            // The holder itself is skipped unless it carries a Collider; every child passes,
-            // collider or not. Instantiate also copies each child's own children, so nested
-            // objects end up copied more than once.
+            // Only the holder's direct children are visited: Instantiate copies each one with its
+            // own children, so nested objects are copied once.
             if (t.gameObject.GetComponent<Collider>() != null || t.name != wallHolder.name)
             {
                 GameObject dummy = Instantiate(t.gameObject, t.position, t.rotation);
@@ -93,7 +92,7 @@ public class PhysicsPrediction : MonoBehaviour
         }
 
         //Copy logics
-        foreach (Transform t in logicHolder.GetComponentsInChildren<Transform>())
+        foreach (Transform t in logicHolder.transform)
         {
             if (t.gameObject.GetComponent<Collider>() != null || t.name != logicHolder.name)
             {

@@ -77,7 +77,8 @@ public class JobTests : Play
         Run(ToLevel1);
         Assert.Equal("Game Screen", Screen);
         Assert.True(Shown("Walls(Clone)") && Shown("Background(Clone)") && Shown("Outer Background(Clone)") && Shown("Level 1 Logic(Clone)"));
-        Assert.Contains(PredictionCopies, go => go.name == "Pink Icing(Clone)" && !go.GetComponent<Renderer>().enabled);
+        Assert.Equal(new[] { "Walls(Clone)(Clone)", "Level 1 Logic(Clone)(Clone)" }, PredictionCopies.Select(go => go.name));
+        Assert.Contains(PredictionCopies[1].GetComponentsInChildren<Renderer>(), r => r.name == "Pink Icing" && !r.enabled);
         Assert.Equal("0/1, 0/1", Counts);
         Assert.Equal(new[] { "2", "3", "4" }, Enumerable.Range(1, 3).Select(i => Find("Goal Star " + i).GetComponentInChildren<TextMeshProUGUI>().text));
         Assert.Equal(new Vector3(0, -6, 0), Donut.transform.position);
