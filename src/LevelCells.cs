@@ -15,20 +15,20 @@ public class LevelCells: MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        int currentTransform = 0;
+        int levelIndex = 0;
         foreach(Transform t in transform)
         {
-            if (currentTransform >= levelPack.levels.Count)
+            if (levelIndex >= levelPack.levels.Count)
             {
                 return;
             }
             if(t.TryGetComponent(out Cells currentCell))
             {
-                currentCell.lvl = levelPack.levels[currentTransform];
+                currentCell.lvl = levelPack.levels[levelIndex];
             }
             // The index advances even for children without Cells, so such a child uses up a level
             // slot.
-            currentTransform++;
+            levelIndex++;
         }
     }
 }
