@@ -11,11 +11,11 @@ public class DonutPack : ScriptableObject
     /// </summary>
     public DonutType DetermineDonutType(DONUT_ICING icing, DONUT_MISC misc)
     {
-        foreach(DonutType searchLoop in donutList)
+        foreach(DonutType donutType in donutList)
         {
-            if((searchLoop.icing == icing) && (searchLoop.misc == misc))
+            if((donutType.icing == icing) && (donutType.misc == misc))
             {
-                return searchLoop;
+                return donutType;
             }
         }
         return null;
