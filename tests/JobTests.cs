@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>One test a job of shared/jobs.md, played from the start screen.</summary>
+/// <summary>One test for each thing the game does, played from the start screen.</summary>
 public class JobTests : Play
 {
     static GameObject[] PredictionCopies => SceneManager.GetSceneByName("Prediction").GetRootGameObjects();
