@@ -41,7 +41,7 @@ public static class GameScene
         GameObject prefabs = Obj("Prefabs");
         GameObject starParticles = Particles(prefabs, "Star Particles");
         GameObject donut = Obj("Donut", prefabs);
-        donut.layer = 8;
+        donut.layer = LayerMask.NameToLayer("Player");
         Add<Rigidbody>(donut, "drag", 2f);
         Add<Collider>(donut);
         Add<Renderer>(donut);
